@@ -16,7 +16,6 @@ public static class Program
     {
         AddScenes();
         SceneManager.LoadScene(args.Length > 0 ? args[0] : "Level1");
-        Engine.Frame(Step);
         for (string line = ""; line != null; line = Console.ReadLine())
         {
             var word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).Append("").ToArray();
@@ -37,7 +36,7 @@ public static class Program
             {
                 Debug.Log(e.Message);
             }
-            Engine.Frame(Step);
+            Wait(2 * Step);
             Console.WriteLine(Engine.scene + string.Concat(Engine.objects.Select(g =>
                 g.GetComponent<Text>() is Text t ? " | " + g.name + ": " + t.text
                 : g.activeSelf && g.name.EndsWith("Panel") ? " | [" + g.name + "]" : "")));
