@@ -173,8 +173,8 @@ public class UiManager : MonoBehaviour
     public void ShowAd()
     {
         Advertisement.Initialize(gameId, true);
-        // If no ad is ready, nothing is shown and no callback runs.
-        if(Advertisement.IsReady())
+        // If the rewarded ad is not ready, nothing is shown and no callback runs.
+        if(Advertisement.IsReady("rewardedVideo"))
         {
             ShowOptions options = new ShowOptions();
             options.resultCallback = HandleAdResult;

@@ -1,6 +1,7 @@
 // Stand-in of the Unity Ads service, which is not rebuilt here: the test-mode ad plays to its end
-// (Finished) unless a caller sets the next result first.
+// (Finished) unless a caller sets the next result first, and a caller may take a placement out.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine.Advertisements
 {
@@ -15,9 +16,11 @@ namespace UnityEngine.Advertisements
     {
         public static ShowResult? nextResult;
         static bool initialized;
+        // The placements whose ads load on Initialize; "video" is the default one.
+        public static List<string> placements = new List<string> { "video", "rewardedVideo" };
 
         public static void Initialize(string gameId, bool testMode) => initialized = true;
-        public static bool IsReady() => initialized;
+        public static bool IsReady(string placementId = "video") => initialized && placements.Contains(placementId);
 
         public static void Show(string placementId, ShowOptions options)
         {

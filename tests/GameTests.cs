@@ -232,7 +232,10 @@ public class GameTests
     {
         PlayerPrefs.SetInt("CEC", 2);
         Load("Level1");
+        // Only the rewarded placement has loaded.
+        Advertisement.placements.Remove("video");
         UiManager.instance.ShowAd();
+        Advertisement.placements.Add("video");
         Program.Wait(0.04);
         Assert.Equal("x4", UiManager.instance.MultiText.text);
         Assert.Equal(1, UiManager.instance.AdDesigner);
