@@ -236,7 +236,8 @@ public class GameManager : MonoBehaviour
         else if (Counter.instance.LvlF >= 11 && Counter.instance.LvlF < 21)
         {
             SceneManager.LoadScene("Level" + 2);
-            EnemyPlaneLvl2.instance.PlaneLvl(Counter.instance.LvlF);
+            // LvlF 11 is won in the stage-1 scene, so the spawner of the current scene is told.
+            (GameObject.Find("EnemyPlane") ? EnemyPlane.instance : EnemyPlaneLvl2.instance).PlaneLvl(Counter.instance.LvlF);
         }
         else if (Counter.instance.LvlF >= 21 && Counter.instance.LvlF < 31)
         {

@@ -190,6 +190,14 @@ public class GameTests
         Assert.Equal(12, Counter.instance.lvl);
         Assert.Equal("Level 4", UiManager.instance.TextLvl.text);
         Assert.Equal("x2", UiManager.instance.MultiText.text);
+
+        // LvlF 11 is won in the stage-1 scene, with no stage-2 scene loaded before.
+        EnemyPlaneLvl2.instance = null;
+        Counter.instance.FakeLvlDesiner(10);
+        GameManager.instance.NextLevel();
+        Program.Wait(3.1);
+        Assert.Equal("Level2", Engine.scene);
+        Assert.Equal(13, EnemyPlane.Waves);
     }
 
     [Theory]
