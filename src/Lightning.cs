@@ -55,8 +55,8 @@ public class Lightning : MonoBehaviour {
 
                 // Each point shifts left by q and gets a random vertical jitter of up to 0.5
                 // either way.
-                mousePos = new Vector3(mousePos.x - q, mousePos.y + dif - k, 0);
                 mousePosR = new Vector3(mousePos.x - q, mousePos.y + dif + k, 0);
+                mousePos = new Vector3(mousePos.x - q, mousePos.y + dif - k, 0);
                 Vec[0, i] = mousePos.x;
                 Vec[1, i] = mousePos.y;
                 Vec[2, i] = mousePos.z;
