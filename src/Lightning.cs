@@ -14,8 +14,8 @@ public class Lightning : MonoBehaviour {
     public LineRenderer Blue;
     public LineRenderer Purple;
     bool mouseDown;
-    Vector3 mousePos;
-    Vector3 mousePosR;
+    Vector3 boltPoint;
+    Vector3 boltPointR;
     LineRenderer lightning;
     float dif;
     float dif1;
@@ -43,7 +43,7 @@ public class Lightning : MonoBehaviour {
         {
             dif = RocketController.instance.transform.position.y - transform.position.y;
 
-            mousePos = new Vector3(transform.position.x, transform.position.y, 0);
+            boltPoint = new Vector3(transform.position.x, transform.position.y, 0);
             // The vertical distance from this object to the rocket is split into 20 steps, so the
             // bolt ends at the rocket's height; for example a gap of 4 gives 0.2 per point.
             dif = dif / 20;
@@ -55,14 +55,14 @@ public class Lightning : MonoBehaviour {
 
                 // Each point shifts left by q and gets a random vertical jitter of up to 0.5
                 // either way.
-                mousePosR = new Vector3(mousePos.x - q, mousePos.y + dif + k, 0);
-                mousePos = new Vector3(mousePos.x - q, mousePos.y + dif - k, 0);
-                Vec[0, i] = mousePos.x;
-                Vec[1, i] = mousePos.y;
-                Vec[2, i] = mousePos.z;
-                VecR[0, i] = mousePos.x;
-                VecR[1, i] = mousePosR.y;
-                VecR[2, i] = mousePosR.z;
+                boltPointR = new Vector3(boltPoint.x - q, boltPoint.y + dif + k, 0);
+                boltPoint = new Vector3(boltPoint.x - q, boltPoint.y + dif - k, 0);
+                Vec[0, i] = boltPoint.x;
+                Vec[1, i] = boltPoint.y;
+                Vec[2, i] = boltPoint.z;
+                VecR[0, i] = boltPoint.x;
+                VecR[1, i] = boltPointR.y;
+                VecR[2, i] = boltPointR.z;
 
                 // With FFB on, the hit box is wider (±1.2 x, ±0.8 y) than without it (±0.5 each
                 // way).
