@@ -20,7 +20,7 @@ namespace UnityEngine.Advertisements
         public static List<string> placements = new List<string> { "video", "rewardedVideo" };
 
         public static void Initialize(string gameId, bool testMode) => initialized = true;
-        public static bool IsReady(string placementId = "video") => initialized && placements.Contains(placementId);
+        public static bool IsReady(string placementId) => initialized && placements.Contains(placementId);
 
         public static void Show(string placementId, ShowOptions options)
         {
